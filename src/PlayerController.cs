@@ -274,11 +274,13 @@ public class PlayerController : MonoBehaviour
     {
         hasBossKiller = true;
         lethalEffect.enabled = true;
+        GlobalManager.instance.uiManager.ShowBossKill();
     }
 
     public void DisableLethal()
     {
         hasBossKiller = false;
         lethalEffect.enabled = false;
+        GlobalManager.instance.uiManager.HideBossKill();
     }
 }

@@ -35,4 +35,14 @@ public class UIManager : MonoBehaviour
     {
         scoreText.SetScore(score);
     }
+
+    public void ShowBossKill()
+    {
+        bossKill.showImage();
+    }
+
+    public void HideBossKill()
+    {
+        bossKill.hideImage();
+    }
 }

@@ -203,6 +203,20 @@ public class GameTests
     }
 
     [Fact]
+    public void TheBossKillerIndicatorShowsWhileTheKillerIsHeldAndClearsWhenItIsFired()
+    {
+        Open("SampleScene");
+        var indicator = All<bossKillUiHandler>().Single();
+        Assert.Equal(Color.clear, indicator.GetComponent<Image>().color);
+        Player.EnableLethal();
+        Assert.Equal(indicator.imageColor, indicator.GetComponent<Image>().color);
+        Player.killRewound = true;
+        Do("press Fire1", "wait 0.02");
+        Assert.Single(All<BossKillerHandler>());
+        Assert.Equal(Color.clear, indicator.GetComponent<Image>().color);
+    }
+
+    [Fact]
     public void SoundsPlayAndStopByNameAndSpacePlaysTheBeep()
     {
         Open("SampleScene");
