@@ -53,7 +53,7 @@ public class Boss : MonoBehaviour
         sr = GetComponent<SpriteRenderer>();
         rb = GetComponent<Rigidbody2D>();
         shots = new List<BossShotHandler>();
-        startTime = Time.time;
+        startTime = Time.time - GlobalManager.gameTime;
     }
 
     // Start is called before the first frame update

@@ -41,8 +41,8 @@ public class EnemyManager : MonoBehaviour
             float r = wave.mid + wave.spread/2;
             // Example: spread 8, count 5 gives spacing 2, spawning at mid-4, -2, 0, 2, 4.
             float spawnerDistance = wave.spread/(wave.count-1);
-            // Floating-point steps can miss r by a rounding error and drop the last enemy.
-            for (float sx = l; sx <= r; sx += spawnerDistance){
+            float sx = l;
+            for (int i = 0; i < wave.count; i++, sx += spawnerDistance){
                 GameObject enemyObject = Instantiate(enemyTypes[wave.type]);
                 EnemyTemplate enemyScript = enemyObject.GetComponent<EnemyTemplate>();
                 if (enemyObject == null){

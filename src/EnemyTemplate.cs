@@ -45,7 +45,7 @@ public abstract class EnemyTemplate : MonoBehaviour
         sprite = GetComponent<SpriteRenderer>();
         hitbox = GetComponent<CircleCollider2D>();
         shots = new List<EnemyShotHandler>();
-        startTime = Time.time;
+        startTime = Time.time - GlobalManager.gameTime;
     }
 
     protected void Start(){
@@ -62,11 +62,11 @@ public abstract class EnemyTemplate : MonoBehaviour
                 // the enemy.
                 if(CalculatePosition().y < GlobalManager.LOWER_BORDER || CalculatePosition().y > GlobalManager.UPPER_BORDER) Deactivate();
             }
-            // Coming back inside the borders, for example during a rewind, turns it back on and
-            // restarts firing.
+            // Coming back inside the borders, for example during a rewind, turns it back on; firing
+            // restarts now, or through ResumeShots once a rewind ends.
             if(!activated && CalculatePosition().y < GlobalManager.UPPER_BORDER && CalculatePosition().y > GlobalManager.LOWER_BORDER) {
                 Reactivate(); 
-                StartShots();
+                if(!GlobalManager.reversing) StartShots();
             }
         }
     }
@@ -146,7 +146,7 @@ public abstract class EnemyTemplate : MonoBehaviour
         // Stops firing too; StartShots must be called afterwards to shoot again.
         StopAllCoroutines();
         foreach (EnemyShotHandler esh in shots){
-            StartCoroutine(esh.Disappear());
+            esh.StartCoroutine(esh.Disappear());
         }
         // Cleared after the loop, since the list cannot change while it is being iterated.
         shots.Clear();

@@ -14,6 +14,6 @@ public class GetFinalScore : MonoBehaviour
     void Start()
     {
         // Pads to ten digits, so 1234 shows as 0000001234.
-        textComponent.text = "Final Score: " + SceneChanger.FinalScore.ToString().PadLeft(10, '0');
+        textComponent.text = "Final Score: " + SceneChanger.FinalScore.ToString("D10");
     }
 }

@@ -44,6 +44,7 @@ public class PlayerController : MonoBehaviour
     public float bulletDamage;
     public float fps;
     private bool firing;
+    private Coroutine fireRoutine;
     private bool canShoot = true;
 
     // play area vars
@@ -131,14 +132,13 @@ public class PlayerController : MonoBehaviour
             else if (canShoot && !firing)
             {
                 firing = true;
-                StartCoroutine(Fire());
+                fireRoutine = StartCoroutine(Fire());
             }
         }
         if (Input.GetButtonUp("Fire1"))
         {
-            // Clearing the flag is what ends the loop in Fire at its next wake-up.
             firing = false;
-            StopCoroutine(Fire());
+            if (fireRoutine != null) StopCoroutine(fireRoutine);
         }
 
         // focus mode: slow down
@@ -156,7 +156,7 @@ public class PlayerController : MonoBehaviour
         {
             canShoot = false;
             firing = false;
-            StopCoroutine(Fire());
+            if (fireRoutine != null) StopCoroutine(fireRoutine);
 
             // arm the power-up once it has been rewound
             if (hasBossKiller && !killRewound)

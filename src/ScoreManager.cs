@@ -14,6 +14,6 @@ public class ScoreManager : MonoBehaviour
     {
         char placeholder = '0';
         // Pads to ten digits, so 42 becomes 0000000042; longer numbers are not cut.
-        scoreText.text = "Score: " + score.ToString().PadLeft(10, placeholder);
+        scoreText.text = "Score: " + score.ToString(new string(placeholder, 10));
     }
 }

@@ -61,6 +61,10 @@ public class GameTests
         Assert.Equal(5, All<BulletHandler>().Length);
         Do("release Fire1", "wait 1");
         Assert.Empty(All<BulletHandler>());
+        // Pressed again within one shot interval, only the new loop fires.
+        Do("press Fire1", "wait 0.04", "release Fire1", "wait 0.02", "press Fire1", "wait 0.44");
+        Assert.Equal(6, All<BulletHandler>().Length);
+        Do("release Fire1", "wait 1");
         Do("move 1 0", "wait 0.4", "move 0 0", "press Fire1", "wait 0.12", "release Fire1", "wait 1");
         Assert.Equal(1, Enemy1At(2).health);
     }
@@ -111,16 +115,17 @@ public class GameTests
         Open("SampleScene");
         Do("press Fire3", "wait 2.1", "release Fire3");
         Assert.Equal(0, Player.power);
-        // Under the column of the enemy at x 2 its shot hits; beside it, one passes through the graze box only.
+        // Under the column of the enemy at x 2 its shot hits; beside it, that enemy's next shot and one from
+        // the second wave pass through the graze box only.
         Do("move 1 0", "wait 0.4", "move 0 0", "wait 5.6");
         Assert.Equal(90, Player.health);
         Assert.Equal(0, Player.power);
         Assert.Equal("Score: 0000000000", Score);
         Do("move -1 0", "wait 0.08", "move 0 0", "wait 0.6");
         Assert.Equal(90, Player.health);
-        Assert.Equal(10, Player.power);
+        Assert.Equal(20, Player.power);
         // The rewind set the multiplier to 1, and 0.1 has been added since.
-        Assert.Equal("Score: 0000000110", Score);
+        Assert.Equal("Score: 0000000220", Score);
     }
 
     [Fact]
@@ -146,6 +151,14 @@ public class GameTests
         Assert.False(GlobalManager.reversing);
         Do("wait 1.5");
         Assert.NotEmpty(All<EnemyShotHandler>());
+        // A wave spawned after the rewind starts its path at once; the first wave, off the bottom, comes back
+        // in a second rewind and holds its fire until that rewind ends.
+        Do("release Fire3", "wait 6.5");
+        Assert.All(All<Enemy3>(), e => Assert.Equal(0, e.transform.position.y));
+        Player.FillPower();
+        Do("press Fire3", "wait 1.5");
+        Assert.All(All<Enemy1>(), e => Assert.True(e.GetComponent<SpriteRenderer>().enabled));
+        Assert.DoesNotContain(All<EnemyShotHandler>(), s => s.parent is Enemy1);
     }
 
     /// <summary>Plays to the end of the boss's first special attack, its health shot down to zero.</summary>
