@@ -38,7 +38,6 @@ public class EnemyManager : MonoBehaviour
         foreach (EnemyWave wave in waves){
             // Enemies are spread evenly across wave.spread, centred on wave.mid, ends included.
             float l = wave.mid - wave.spread/2;
-            float r = wave.mid + wave.spread/2;
             // Example: spread 8, count 5 gives spacing 2, spawning at mid-4, -2, 0, 2, 4.
             float spawnerDistance = wave.spread/(wave.count-1);
             float sx = l;
