@@ -25,8 +25,7 @@ public class Enemy3 : EnemyTemplate
             // Integer arithmetic: 360/12/2 is 15, so shots go out every 30 degrees from 15 to 345.
             for (int ang = 360/12/2; ang < 360 + 360/12/2; ang += 360/12){
                 EnemyShotHandler esh = SpawnShot();
-                Vector2 speed = shotSpeed * new Vector2(Mathf.Cos(ang * Mathf.Deg2Rad),Mathf.Sin(ang*Mathf.Deg2Rad));
-                esh.rb.velocity = speed;
+                esh.rb.velocity = shotSpeed * new Vector2(Mathf.Cos(ang * Mathf.Deg2Rad),Mathf.Sin(ang*Mathf.Deg2Rad));
                 esh.rb.SetRotation(ang);
             }
             yield return new WaitForSeconds(1/shotsPerSecond);

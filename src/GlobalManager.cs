@@ -106,8 +106,7 @@ public class GlobalManager : MonoBehaviour
         }
     }
     public void StartBossBattle(){
-        Boss boss = Instantiate(bossPrefab).GetComponent<Boss>();
-        spawnedBoss = boss;
+        spawnedBoss = Instantiate(bossPrefab).GetComponent<Boss>();
         bossSpawned = true;
     }
 }
