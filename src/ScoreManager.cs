@@ -12,8 +12,7 @@ public class ScoreManager : MonoBehaviour
 
     public void SetScore(int score)
     {
-        char placeholder = '0';
         // Pads to ten digits, so 42 becomes 0000000042; longer numbers are not cut.
-        scoreText.text = "Score: " + score.ToString(new string(placeholder, 10));
+        scoreText.text = "Score: " + score.ToString("D10");
     }
 }
